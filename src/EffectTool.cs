@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class EffectTool : MonoBehaviour
+{
+	public bool		activeTool = true;
+	protected Transform		trans;
+
+	public virtual void Awake()
+	{
+		trans = transform;
+	}
+
+	public virtual void restart()
+	{
+		activeTool = true;
+	}
+	
+	public virtual void stop()
+	{
+		activeTool = false;
+	}
+
+    public virtual void OnEnable()
+    {
+    }
+
+    public virtual void OnDisable()
+    {
+    }
+
+    public virtual void OnDestroy()
+    {
+    }
+}

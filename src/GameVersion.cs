@@ -1,0 +1,130 @@
+using System;
+
+public class GameVersion
+{
+    public int main = 0;
+    public int sub = 0;
+    public int tiny = 0;
+    public int atomic = 0;
+
+    public void Copy(GameVersion v)
+    {
+        this.main = v.main;
+        this.sub = v.sub;
+        this.tiny = v.tiny;
+        this.atomic = v.atomic;
+    }
+
+    public bool IsZero()
+    {
+        return main == 0 && sub == 0 && tiny == 0 && atomic == 0;
+    }
+
+    public static GameVersion Create(String version)
+    {
+        GameVersion ret = new GameVersion();
+        if (version != null)
+        {
+            string[] list = version.Split('.');
+            if (list.Length == 4)
+            {
+                ret.main = int.Parse(list[0]);
+                ret.sub = int.Parse(list[1]);
+                ret.tiny = int.Parse(list[2]);
+                ret.atomic = int.Parse(list[3]);
+            }
+        }
+        else
+        {
+            ret.main = 0;
+            ret.sub = 0;
+            ret.tiny = 0;
+            ret.atomic = 0;
+        }
+
+        return ret;
+    }
+
+    public override bool Equals(object obj)
+    {
+        GameVersion v = obj as GameVersion;
+        return v != null && main == v.main && sub == v.sub && tiny == v.tiny && atomic == v.atomic;
+    }
+
+    public static bool operator >(GameVersion v0, GameVersion v1)
+    {
+        bool isHigher = false;
+        if (v0.main > v1.main)
+        {
+            isHigher = true;
+        }
+        else if (v0.main < v1.main)
+        {
+            isHigher = false;
+        }
+        else if (v0.sub > v1.sub)
+        {
+            isHigher = true;
+        }
+        else if (v0.sub < v1.sub)
+        {
+            isHigher = false;
+        }
+        else if (v0.tiny > v1.tiny)
+        {
+            isHigher = true;
+        }
+        else if (v0.tiny < v1.tiny)
+        {
+            isHigher = false;
+        }
+        else if (v0.atomic > v1.atomic)
+        {
+            isHigher = true;
+        }
+        else if (v0.atomic < v1.atomic)
+        {
+            isHigher = false;
+        }
+
+        return isHigher;
+    }
+
+    public static bool operator <(GameVersion v0, GameVersion v1)
+    {
+        bool ret = false;
+        if (v0 > v1 || v0.Equals(v1))
+        {
+            ret = false;
+        }
+        else
+        {
+            ret = true;
+        }
+        return ret;
+    }
+
+    public static GameVersion operator +(GameVersion v0, int v1)
+    {
+        int totalValue = v0.main * 1000 + v0.sub * 100 + v0.tiny * 10 + v0.atomic;
+        totalValue += v1;
+        string muValue = Convert.ToString(totalValue);
+        if(totalValue < 1000)
+        {
+            muValue = "0" + muValue;
+        }
+        string versionStr = muValue[0] + "." + muValue[1] + "." + muValue[2] + "." + muValue[3];
+        return Create(versionStr);
+    }
+
+    public override int GetHashCode()
+    {
+        return base.GetHashCode();
+    }
+
+    public override string ToString()
+    {
+        return main + "." + sub + "." + tiny + "." + atomic;
+    }
+
+}
