@@ -54,11 +54,11 @@ public class EffectMoveScale : EffectTool {
 
     protected void UpdateScale(float sc)
     {
-        float scaleFactor = currentScale / preScale;
-        trans.localScale = new Vector3(currentScale, currentScale, currentScale);
+        float scaleFactor = sc / preScale;
+        trans.localScale = new Vector3(sc, sc, sc);
         ScaleParticleSystem(scaleFactor);
         ScaleTrailRenderers(scaleFactor);
-        preScale = currentScale;
+        preScale = sc;
     }
 
     protected void ScaleParticleSystem(float scaleFactor)

@@ -16,6 +16,7 @@ public class GUIDataGridII : GUIScrollRect
     /// </summary>
     [HideInInspector]
     public Type tableItemRenderer;
+    public GameObject tableItem;
     [HideInInspector]
     private GameObject poolRoot;
 
@@ -133,21 +134,21 @@ public class GUIDataGridII : GUIScrollRect
             return m_ContentConstraintCount;
         }
     }
-    protected float GetSize(RectTransform item)
+    protected virtual float GetSize(RectTransform item)
     {
         if (m_DirectionType == GUIScrollRect.DirectionType.Horizontal)
             return LayoutUtility.GetPreferredWidth(item) + contentSpacing;
         else
             return LayoutUtility.GetPreferredHeight(item) + contentSpacing;
     }
-    protected float GetDimension(Vector2 vector)
+    protected virtual float GetDimension(Vector2 vector)
     {
         if (m_DirectionType == GUIScrollRect.DirectionType.Horizontal)
             return vector.x;
         else
             return vector.y;
     }
-    protected Vector2 GetVector(float value)
+    protected virtual Vector2 GetVector(float value)
     {
         // Adding at the start pushes visible items right or down, so content moves left (negative
         // x) or up (positive y) by the same amount.

@@ -165,7 +165,7 @@ public class GUIDataTable : MonoBehaviour {
                 int dataItemIdx = currentPage * pageColumn + i;
                 if (dataItemIdx < _dataProvider.Length)
                 {
-                    ir.index = i;
+                    ir.index = dataItemIdx;
                     ir.data = _dataProvider[dataItemIdx];
                 }
 
@@ -174,7 +174,7 @@ public class GUIDataTable : MonoBehaviour {
             int i2 = currentPage * pageColumn + content.childCount;
             if (i1 > 0)
             {
-                for (int i = i2; i < itemCount; i++)
+                for (int i = i2; i < i2 + i1; i++)
                 {
 	                InstantiateNextItem(i);
                 }

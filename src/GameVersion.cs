@@ -111,7 +111,7 @@ public class GameVersion
         string muValue = Convert.ToString(totalValue);
         if(totalValue < 1000)
         {
-            muValue = "0" + muValue;
+            muValue = muValue.PadLeft(4, '0');
         }
         string versionStr = muValue[0] + "." + muValue[1] + "." + muValue[2] + "." + muValue[3];
         return Create(versionStr);

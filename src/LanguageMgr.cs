@@ -71,7 +71,7 @@ public class LanguageMgr
 
 	public static void LoadLanguageFile(string path, ILanguagePack pk)
 	{
-		
+		LoadLanguage(File.ReadAllText(path), pk);
 	}
 
 	public static ILanguagePack LoadLanguage(string content, ILanguagePack pk)
@@ -82,11 +82,11 @@ public class LanguageMgr
 			
 			while((line = reader.ReadLine()) != null)
 			{
-				// Lines without '=' are skipped. Only the parts before the first and second '='
-				// are kept: "a=b=c" gives key "a", value "b".
+				// Lines without '=' are skipped. The value runs from the first '=' to the end of
+				// the line, so rich-text tags keep theirs: "a=b=c" gives key "a", value "b=c".
 				if(line.IndexOf('=') < 0) continue;
 				string key = line.Split(new string[]{"="},StringSplitOptions.None)[0];
-				string v = line.Split(new string[]{"="},StringSplitOptions.None)[1];
+				string v = line.Split(new string[]{"="},2,StringSplitOptions.None)[1];
 				key = key.Replace("\\n","\n");
 				v = v.Replace("\\n","\n");
 

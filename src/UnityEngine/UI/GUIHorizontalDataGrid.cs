@@ -1,6 +1,6 @@
 namespace UnityEngine.UI
 {
-	public class GUIHorizontalDataGrid : DataGrid
+	public class GUIHorizontalDataGrid : GUIDataGridII
 	{
 	    protected override float GetSize(RectTransform item)
 		{
@@ -21,7 +21,7 @@ namespace UnityEngine.UI
 		protected override void Awake()
 		{
 			base.Awake();
-			directionSign = 1;
+			m_DirectionType = DirectionType.Horizontal;
 		}
 		
 		/// <summary>
