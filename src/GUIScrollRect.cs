@@ -88,7 +88,7 @@ public abstract class GUIScrollRect : UIBehaviour, IBeginDragHandler, IDragHandl
         {
             // Once released, content goes on at the drag's velocity, slowing each frame.
             m_Velocity = m_Velocity * Mathf.Pow(k_DecelerationRate, deltaTime);
-            SetContentAnchoredPosition(content.anchoredPosition + m_Velocity * deltaTime);
+            content.anchoredPosition += m_Velocity * deltaTime;
         }
         else
         {

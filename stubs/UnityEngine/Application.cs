@@ -9,8 +9,8 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer }
-    public enum SystemLanguage { Chinese, English, French, ChineseSimplified, ChineseTraditional }
+    public enum RuntimePlatform { Android, IPhonePlayer }
+    public enum SystemLanguage { Chinese, English, French, ChineseSimplified }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum Space { World, Self }
 

@@ -47,6 +47,7 @@ public class DataGridTests : SceneTest
         GUIDataGridII grid = List();
         Drag(grid, 0, 150);
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Shown(grid.content));
+        Assert.Equal((1, 6), (grid.itemTypeStart, grid.itemTypeEnd));
         Assert.Equal(50, grid.content.anchoredPosition.y);
         Assert.Equal(0, Pooled(grid));
         Assert.Equal(5, UnityEngine.Object.FindObjectsOfType<Cell>().Length);
