@@ -280,9 +280,10 @@ namespace UnityEngine
             get
             {
                 Vector2 s = sizeDelta;
+                UI.LayoutGroup group = gameObject.GetComponent<UI.LayoutGroup>();
+                if (group == null) return s;
                 List<Vector2> kids = m_Children.OfType<RectTransform>().Where(c => c.gameObject.activeSelf).Select(c => c.size).ToList();
                 int gaps = Math.Max(kids.Count - 1, 0);
-                UI.LayoutGroup group = gameObject.GetComponent<UI.LayoutGroup>();
                 if (group is UI.GridLayoutGroup grid)
                 {
                     int rows = (kids.Count + grid.constraintCount - 1) / grid.constraintCount;
