@@ -36,7 +36,7 @@ public class EffectMoveScale : EffectTool {
     public override void OnEnable()
     {
         tick = 0.0f;
-        currentScale = minScale;
+        currentScale = minScale * baseFactor;
     }
 
     public override void OnDisable()

@@ -85,6 +85,7 @@ public class EffectTS : EffectTool
 			
 			// update animation
 			_timer += Time.deltaTime;
+			if(_PlayMode == PLAY_MODE.ONCE && _timer > time) _timer = time;
 			int uIndex = from + (int)(_timer * _totalFrame / time) % (_totalFrame + 1);
 			setTex(uIndex, row);
 		}

@@ -370,7 +370,7 @@ public class GUIDataGridII : GUIScrollRect
                     changed = true;
                 }
             }
-            else if (viewBounds.min.y > contentBounds.min.y + threshold)
+            else if (viewBounds.min.y > contentBounds.min.y + threshold + 1f)
             {
                 float size = DeleteItemAtEnd();
                 if (size > 0)
@@ -391,7 +391,7 @@ public class GUIDataGridII : GUIScrollRect
                     changed = true;
                 }
             }
-            else if (viewBounds.max.y < contentBounds.max.y - threshold)
+            else if (viewBounds.max.y < contentBounds.max.y - threshold - 1f)
             {
                 float size = DeleteItemAtStart();
                 if (size > 0)
@@ -479,6 +479,11 @@ public class GUIDataGridII : GUIScrollRect
                 source.data=_dataProvider[source.index];
             }
         }
+        // What is shown past a shrunk end is gone, so the list grows again from what it shows.
+        if (itemTypeEnd > totalCount)
+            itemTypeEnd = totalCount;
+        if (itemTypeStart > itemTypeEnd)
+            itemTypeStart = itemTypeEnd;
     }
     /// <summary>
     /// Only rebinds children that already exist. Any extra items needed are added later by
@@ -575,6 +580,11 @@ public class GUIDataGridII : GUIScrollRect
         set
         {
             _selectedIndex = value;
+            // The highlight stays only on the cell bound to the new index.
+            if (_currentSelected != null && _currentSelected.index != _selectedIndex)
+            {
+                _currentSelected.SetSelected(false);
+            }
 
             int childCount = content.childCount;
             // Only rendered items get highlighted. For other indices the value is stored and
@@ -636,8 +646,6 @@ public class GUIDataGridII : GUIScrollRect
     int goIndex = 0;
     /// <summary>
     /// 滚动到指定索引的项
-    /// 因为有时第一行有添加动作
-    /// 所以index值可能产生影响
     /// </summary>
     /// <param name="index">项的索引</param>
     public virtual void GoToItem(int index)
@@ -661,12 +669,12 @@ public class GUIDataGridII : GUIScrollRect
                 {
                     // Uses the first child's size for every step. For example, index 5 with 90 per
                     // row gives an offset of 450.
-                    float value = -1 * goIndex * GetSize(content.GetChild(0).transform as RectTransform);
+                    float value = -1 * (goIndex / contentConstraintCount - itemTypeStart / contentConstraintCount) * GetSize(content.GetChild(0).transform as RectTransform);
                     offset.x = value;
                 }
                 if (vertical)
                 {
-                    float value = goIndex * GetSize(content.GetChild(0).transform as RectTransform);
+                    float value = (goIndex / contentConstraintCount - itemTypeStart / contentConstraintCount) * GetSize(content.GetChild(0).transform as RectTransform);
                     offset.y = value;
                 }
 

@@ -167,6 +167,14 @@ public class GUIDataTable : MonoBehaviour {
                 {
                     ir.index = dataItemIdx;
                     ir.data = _dataProvider[dataItemIdx];
+                    if (ir.index == _selectedIndex)
+                    {
+                        SetSelectedRenderer(ir);
+                    }
+                    else
+                    {
+                        ir.SetSelected(false);
+                    }
                 }
 
             }

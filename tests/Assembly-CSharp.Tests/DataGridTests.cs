@@ -36,9 +36,14 @@ public class DataGridTests : SceneTest
     static int Pooled(GUIDataGridII grid) => grid.transform.FindChild("Pool").childCount;
 
     [Fact]
-    public void MakesOnlyTheCellsTheViewNeeds()
+    public void MakesOnlyTheCellsTheViewNeedsAndSettlesOnACellsEdge()
     {
-        Assert.Equal(new[] { 0, 1, 2, 3 }, Shown(List().content));
+        GUIDataGridII grid = List();
+        Assert.Equal(new[] { 0, 1, 2, 3 }, Shown(grid.content));
+        Drag(grid, 0, 249.5f);
+        Assert.Equal(Enumerable.Range(2, 5), Shown(grid.content));
+        grid.OnDrag(new PointerEventData { position = new Vector2(0, 100.5f) });
+        Assert.Equal(Enumerable.Range(0, 5), Shown(grid.content));
     }
 
     [Fact]
@@ -72,6 +77,9 @@ public class DataGridTests : SceneTest
         Assert.Equal(Enumerable.Range(6, 8), Shown(grid.content));
         grid.OnDrag(new PointerEventData());
         Assert.Equal(Enumerable.Range(0, 9), Shown(grid.content));
+        grid.GoToItem(6);
+        MonoBehaviour.Frame(0.02f);
+        Assert.Equal((3, new Vector2(0, 100)), (Shown(grid.content)[0], grid.content.anchoredPosition));
     }
 
     [Fact]
@@ -109,6 +117,8 @@ public class DataGridTests : SceneTest
         grid.selectIndex = 1;
         Assert.True(Cell(1).selected);
         Assert.False(Cell(2).selected);
+        grid.selectIndex = 15;
+        Assert.False(Cell(1).selected);
     }
 
     [Fact]
@@ -118,6 +128,10 @@ public class DataGridTests : SceneTest
         grid.GoToItem(10);
         MonoBehaviour.Frame(0.02f);
         Assert.Equal(new[] { 9, 10, 11, 12, 13 }, Shown(grid.content));
+        Assert.Equal(new Vector2(0, 100), grid.content.anchoredPosition);
+        grid.GoToItem(2);
+        MonoBehaviour.Frame(0.02f);
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Shown(grid.content));
         Assert.Equal(new Vector2(0, 100), grid.content.anchoredPosition);
     }
 
@@ -141,6 +155,9 @@ public class DataGridTests : SceneTest
         grid.UpdateDataProvider(new object[] { 0, 1 });
         Assert.Equal(new[] { 0, 1 }, Shown(grid.content));
         Assert.Equal(2, Pooled(grid));
+        grid.UpdateDataProvider(Items(10));
+        MonoBehaviour.Frame(0.02f);
+        Assert.Equal(new[] { 0, 1, 2, 3 }, Shown(grid.content));
 
         grid.ClearCells();
         Assert.Equal(0, grid.content.childCount);

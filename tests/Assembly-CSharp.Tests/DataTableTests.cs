@@ -70,6 +70,8 @@ public class DataTableTests : SceneTest
         Assert.Equal(12, table.selectIndex());
         Assert.Equal(12, table.selectedItem());
         Assert.True(Cell(2).GetComponent<Cell>().selected);
+        table.PervPage();
+        Assert.False(Cell(2).GetComponent<Cell>().selected);
 
         table.dataProvider = Items(3);
         Assert.Equal(-1, table.selectIndex());
@@ -81,8 +83,10 @@ public class DataTableTests : SceneTest
     {
         GUIDataTable table = Table(0);
         table.dataProvider = Items(5);
+        EventTriggerListener.Get(table.content.GetChild(1).gameObject).OnPointerClick(new PointerEventData());
         table.UpdateDataProvider(new object[] { 0, 1, 2 });
         Assert.Equal(new[] { 0, 1, 2 }, Shown(table.content));
+        Assert.True(table.content.GetChild(1).GetComponent<Cell>().selected);
 
         table.dataProvider[1] = "b";
         table.UpdateCells();

@@ -85,13 +85,15 @@ public class EffectTests : SceneTest
         var trail = new GameObject("trail").AddComponent<TrailRenderer>();
         particles.transform.SetParent(go.transform);
         trail.transform.SetParent(go.transform);
+        go.SetActive(false);
         var scale = go.AddComponent<EffectMoveScale>();
         scale.scaleSpeed = 1;
         scale.baseFactor = 2;
+        go.SetActive(true);
         MonoBehaviour.Frame(0.25f);
-        AssertNear(2, go.transform.localScale.x);
-        AssertNear(2, particles.transform.localScale.x);
-        AssertNear(2, trail.startWidth);
+        AssertNear(2.5f, go.transform.localScale.x);
+        AssertNear(2.5f, particles.transform.localScale.x);
+        AssertNear(2.5f, trail.startWidth);
         MonoBehaviour.Frame(5);
         AssertNear(4, go.transform.localScale.x);
 
@@ -131,6 +133,14 @@ public class EffectTests : SceneTest
         renderer.gameObject.SetActive(true);
         MonoBehaviour.Frame(0.5f);
         Assert.Equal(new Vector2(0.25f, 0.5f), renderer.material.mainTextureOffset);
+
+        renderer = Rendered("once");
+        sheet = renderer.gameObject.AddComponent<EffectTS>();
+        sheet.uvAnimationTileX = sheet.uvAnimationTileY = 2;
+        sheet.to = 4;
+        MonoBehaviour.Frame(0.7f);
+        MonoBehaviour.Frame(0.7f);
+        Assert.Equal(new Vector2(0.5f, 0), renderer.material.mainTextureOffset);
     }
 
     [Fact]
