@@ -15,7 +15,7 @@ public class ContextManager {
         set
         {
             mVersionType = value;
-            cdnResRootUrl = string.Format("http://cdnres.example/{0}/android_cn/",versionType);
+            cdnResRootUrl = string.Format("https://cdnres.example/{0}/android_cn/",versionType);
             serverVersionUrl = cdnResRootUrl + "/version.cfg" + "?t=" + DateTime.Now.ToFileTimeUtc();
             serverUpdatesUrl = cdnResRootUrl + "/updates.cfg" + "?t=" + DateTime.Now.ToFileTimeUtc();
         }

@@ -39,6 +39,7 @@ public class EffectTS : EffectTool
     {
         base.OnDestroy();
 
+        Destroy(mMaterial);
         mMaterial = null;
     }
 

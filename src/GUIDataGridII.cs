@@ -249,7 +249,7 @@ public class GUIDataGridII : GUIScrollRect
     /// </summary>
     protected float DeleteItemAtEnd()
     {
-        if ((totalCount >= 0 && itemTypeStart < contentConstraintCount) || content.childCount == 0)
+        if ((totalCount >= 0 && itemTypeEnd < contentConstraintCount) || content.childCount == 0)
             return 0;
 
         float deletedSize = 0;

@@ -29,7 +29,6 @@ public class GameLuancher : MonoBehaviour
                     Type type = assembly.GetType("GameUpdate", true);
                     gameObject.AddComponent(type);
                     PluginLogger.Log("添加GameUpdate完成" + type);
-                    www.Dispose();
                 }
                 catch (Exception ex)
                 {
@@ -40,6 +39,7 @@ public class GameLuancher : MonoBehaviour
             {
                 PluginLogger.Log("游戏启动失败" + www.error);
             }
+            www.Dispose();
             yield break;
         }
         else
@@ -57,7 +57,6 @@ public class GameLuancher : MonoBehaviour
                     Type type = assembly.GetType("GameUpdate", true);
                     gameObject.AddComponent(type);
                     PluginLogger.Log("添加GameUpdate完成" + type);
-                    www.Dispose();
                 }
                 catch (Exception ex)
                 {
@@ -68,6 +67,7 @@ public class GameLuancher : MonoBehaviour
             {
                 PluginLogger.Log("游戏启动失败" + www.error);
             }
+            www.Dispose();
             yield break;
         }
     }

@@ -106,20 +106,21 @@ public class GameVersion
 
     public static GameVersion operator +(GameVersion v0, int v1)
     {
-        int totalValue = v0.main * 1000 + v0.sub * 100 + v0.tiny * 10 + v0.atomic;
+        // Each of sub, tiny and atomic is one digit of the sum; a part of ten or more stays out of
+        // it and is added back whole, and main keeps every digit above them.
+        int sub = v0.sub < 10 ? v0.sub : 0;
+        int tiny = v0.tiny < 10 ? v0.tiny : 0;
+        int atomic = v0.atomic < 10 ? v0.atomic : 0;
+        int totalValue = v0.main * 1000 + sub * 100 + tiny * 10 + atomic;
         totalValue += v1;
-        string muValue = Convert.ToString(totalValue);
-        if(totalValue < 1000)
-        {
-            muValue = muValue.PadLeft(4, '0');
-        }
-        string versionStr = muValue[0] + "." + muValue[1] + "." + muValue[2] + "." + muValue[3];
+        string versionStr = totalValue / 1000 + "." + (totalValue / 100 % 10 + v0.sub - sub) + "."
+            + (totalValue / 10 % 10 + v0.tiny - tiny) + "." + (totalValue % 10 + v0.atomic - atomic);
         return Create(versionStr);
     }
 
     public override int GetHashCode()
     {
-        return base.GetHashCode();
+        return ToString().GetHashCode();
     }
 
     public override string ToString()

@@ -44,6 +44,8 @@ public class DataGridTests : SceneTest
         Assert.Equal(Enumerable.Range(2, 5), Shown(grid.content));
         grid.OnDrag(new PointerEventData { position = new Vector2(0, 100.5f) });
         Assert.Equal(Enumerable.Range(0, 5), Shown(grid.content));
+        grid.OnDrag(new PointerEventData { position = new Vector2(0, -300) });
+        Assert.Equal(new[] { 0 }, Shown(grid.content));
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public class LaunchTests : SceneTest
     public void VersionTypeGivesTheCdnUrlsAndInitConfigThePaths()
     {
         ContextManager.versionType = ContextManager.VERSION_BETA;
-        Assert.Equal("http://cdnres.example/beta/android_cn/", ContextManager.cdnResRootUrl);
+        Assert.Equal("https://cdnres.example/beta/android_cn/", ContextManager.cdnResRootUrl);
         Assert.StartsWith(ContextManager.cdnResRootUrl + "/version.cfg?t=", ContextManager.serverVersionUrl);
         Assert.StartsWith(ContextManager.cdnResRootUrl + "/updates.cfg?t=", ContextManager.serverUpdatesUrl);
         ContextManager.versionType = ContextManager.VERSION_DEV;

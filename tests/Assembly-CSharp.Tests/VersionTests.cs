@@ -31,6 +31,8 @@ public class VersionTests : SceneTest
         Assert.Equal("0.1.0.0", (GameVersion.Create("0.0.9.9") + 1).ToString());
         Assert.Equal("0.0.1.1", (GameVersion.Create("0.0.1.0") + 1).ToString());
         Assert.Equal("0.0.0.3", (GameVersion.Create("0.0.0.0") + 3).ToString());
+        Assert.Equal("10.0.0.0", (GameVersion.Create("9.9.9.9") + 1).ToString());
+        Assert.Equal("1.0.12.1", (GameVersion.Create("1.0.12.0") + 1).ToString());
     }
 
     [Fact]
