@@ -773,18 +773,18 @@ public class GUIDataGridII : GUIScrollRect
     /// <summary>
     /// 做一个接口用于选择处理
     /// </summary>
-    /// <param name="Renderer"></param>
-    void SetSelectedRenderer(IDataRenderer Renderer)
+    /// <param name="renderer"></param>
+    void SetSelectedRenderer(IDataRenderer renderer)
     {
         // Null is ignored. Each call with a renderer raises selectedChangeHandler, even when the
         // index is the same.
-        if(Renderer != null)
+        if(renderer != null)
         {
             if(_currentSelected != null)
             {
                 _currentSelected.SetSelected(false);
             }
-            _currentSelected = Renderer;
+            _currentSelected = renderer;
             _currentSelected.SetSelected(true);
             _selectedItem = _currentSelected.data;
             _selectedIndex = _currentSelected.index;
@@ -801,5 +801,5 @@ public class GUIDataGridII : GUIScrollRect
     /// 点击事件钩子
     /// </summary>
     [HideInInspector]
-    public delegate bool BeforeItemClickHandler(object _data);
+    public delegate bool BeforeItemClickHandler(object data);
 }

@@ -150,11 +150,11 @@ public class GUIDataTable : MonoBehaviour {
             {
 				itemCount = totalCount;
             }
-            int extends = content.childCount - itemCount;
-            if (extends > 0)
+            int extraCount = content.childCount - itemCount;
+            if (extraCount > 0)
             {
                 // Goes backwards so the children still to be removed keep their indices.
-                for (int i = extends-1; i >=0 ; i--)
+                for (int i = extraCount-1; i >=0 ; i--)
                 {
                     ReturnObjectToPool(content.GetChild(i).gameObject);
                 }
@@ -178,11 +178,11 @@ public class GUIDataTable : MonoBehaviour {
                 }
 
             }
-            int i1 = itemCount-content.childCount;
-            int i2 = currentPage * pageColumn + content.childCount;
-            if (i1 > 0)
+            int addCount = itemCount-content.childCount;
+            int firstAddIdx = currentPage * pageColumn + content.childCount;
+            if (addCount > 0)
             {
-                for (int i = i2; i < i2 + i1; i++)
+                for (int i = firstAddIdx; i < firstAddIdx + addCount; i++)
                 {
 	                InstantiateNextItem(i);
                 }
@@ -251,17 +251,17 @@ public class GUIDataTable : MonoBehaviour {
         _selectedItem = ir.data;
         SetSelectedRenderer(ir);
     }
-    void SetSelectedRenderer(IDataRenderer Renderer)
+    void SetSelectedRenderer(IDataRenderer renderer)
     {
         // A null renderer is ignored. Clicking the current cell again still raises
         // selectedChangeHandler.
-        if (Renderer != null)
+        if (renderer != null)
         {
             if (currentSelected != null)
             {
                 currentSelected.SetSelected(false);
             }
-            currentSelected = Renderer;
+            currentSelected = renderer;
             currentSelected.SetSelected(true);
 	        if(selectedChangeHandler != null)
 	        {

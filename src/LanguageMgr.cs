@@ -69,12 +69,12 @@ public class LanguageMgr
 		}
 	}
 
-	public static void LoadLanguageFile(string path, ILanguagePack pk)
+	public static void LoadLanguageFile(string path, ILanguagePack pack)
 	{
-		LoadLanguage(File.ReadAllText(path), pk);
+		LoadLanguage(File.ReadAllText(path), pack);
 	}
 
-	public static ILanguagePack LoadLanguage(string content, ILanguagePack pk)
+	public static ILanguagePack LoadLanguage(string content, ILanguagePack pack)
 	{
 		using (StringReader reader = new StringReader(content))
 		{
@@ -86,13 +86,13 @@ public class LanguageMgr
 				// the line, so rich-text tags keep theirs: "a=b=c" gives key "a", value "b=c".
 				if(line.IndexOf('=') < 0) continue;
 				string key = line.Split(new string[]{"="},StringSplitOptions.None)[0];
-				string v = line.Split(new string[]{"="},2,StringSplitOptions.None)[1];
+				string value = line.Split(new string[]{"="},2,StringSplitOptions.None)[1];
 				key = key.Replace("\\n","\n");
-				v = v.Replace("\\n","\n");
+				value = value.Replace("\\n","\n");
 
-				pk.Add(key, v);
+				pack.Add(key, value);
 			}
 		}
-		return pk;
+		return pack;
 	}
 }

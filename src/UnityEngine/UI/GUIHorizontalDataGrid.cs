@@ -29,7 +29,7 @@ namespace UnityEngine.UI
 		/// </summary>
 		protected override bool UpdateItems(Bounds viewBounds, Bounds contentBounds)
 		{
-			bool completed = false;
+			bool changed = false;
 			if(viewBounds.max.x > contentBounds.max.x)
 			{
 				float size = NewItemAtEnd();
@@ -38,7 +38,7 @@ namespace UnityEngine.UI
 					// Deleting happens only once content is more than threshold beyond the view,
 					// so the threshold grows to 1.1 times the largest added item.
 					if (threshold < size) threshold = size * 1.1f;       // Don't bounce as often
-					completed = true;
+					changed = true;
 				}
 			}
 			else if(viewBounds.max.x < contentBounds.max.x - threshold)
@@ -47,7 +47,7 @@ namespace UnityEngine.UI
 
 				if(size > 0)
 				{
-					completed = true;
+					changed = true;
 				}
 			}
 			if (viewBounds.min.x < contentBounds.min.x)
@@ -56,7 +56,7 @@ namespace UnityEngine.UI
 				if(size > 0)
 				{
 					if (threshold < size) threshold = size * 1.1f;       // Don't bounce as often
-					completed = true;
+					changed = true;
 				}
 			}
 			else if (viewBounds.min.x > contentBounds.min.x + threshold)
@@ -64,11 +64,11 @@ namespace UnityEngine.UI
 				float size = DeleteItemAtStart();
 				if(size > 0)
 				{
-					completed = true;
+					changed = true;
 				}
 			}
 
-			return completed;
+			return changed;
 		}
 	}
 }
