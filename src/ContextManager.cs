@@ -58,10 +58,7 @@ public class ContextManager {
     }
     public static string GetStreamingAssetsPath()
     {
-        string path = string.Empty;
-        path = "jar:file://" + Application.dataPath + "!/assets/" + "Android" + "/";
-
-        return path;
+        return "jar:file://" + Application.dataPath + "!/assets/" + "Android" + "/";
     }
 
     private static string SMBB_LANGUAGE = "SMBB_LANGUAGE";

@@ -669,13 +669,11 @@ public class GUIDataGridII : GUIScrollRect
                 {
                     // Uses the first child's size for every step. For example, index 5 with 90 per
                     // row gives an offset of 450.
-                    float value = -1 * (goIndex / contentConstraintCount - itemTypeStart / contentConstraintCount) * GetSize(content.GetChild(0).transform as RectTransform);
-                    offset.x = value;
+                    offset.x = -1 * (goIndex / contentConstraintCount - itemTypeStart / contentConstraintCount) * GetSize(content.GetChild(0).transform as RectTransform);
                 }
                 if (vertical)
                 {
-                    float value = (goIndex / contentConstraintCount - itemTypeStart / contentConstraintCount) * GetSize(content.GetChild(0).transform as RectTransform);
-                    offset.y = value;
+                    offset.y = (goIndex / contentConstraintCount - itemTypeStart / contentConstraintCount) * GetSize(content.GetChild(0).transform as RectTransform);
                 }
 
                 SetContentAnchoredPosition(offset);
@@ -702,7 +700,7 @@ public class GUIDataGridII : GUIScrollRect
 
     void ReturnObjectToPool(GameObject go)
     {
-        go.gameObject.SetActive(false);
+        go.SetActive(false);
         IDataRenderer renderer = go.GetComponent(typeof(IDataRenderer)) as IDataRenderer;
         // Clears the highlight so a reused object doesn't show it for other data.
         if (renderer.index == _selectedIndex)
@@ -736,7 +734,7 @@ public class GUIDataGridII : GUIScrollRect
         }
         else
         {
-            go = Instantiate(tableItem) as GameObject;
+            go = Instantiate(tableItem);
             // Only new instances get the renderer and click listener. Pooled objects keep the ones
             // they were given.
             go.AddComponent(tableItemRenderer);//该添加的组件
@@ -752,9 +750,7 @@ public class GUIDataGridII : GUIScrollRect
 
         if (beforeItemClickHandler != null)
         {
-            bool result = beforeItemClickHandler(renderer.data);
-
-            if (result == false)
+            if (!beforeItemClickHandler(renderer.data))
             {
                 return;
             }

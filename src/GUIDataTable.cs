@@ -144,7 +144,7 @@ public class GUIDataTable : MonoBehaviour {
 			if(pageColumn != 0)
 			{
 				// Cells for the current page only, e.g. 23 items, 10 per page, page 2 gives 3.
-				itemCount = Math.Min((int)pageColumn, totalCount - currentPage * pageColumn);
+				itemCount = Math.Min(pageColumn, totalCount - currentPage * pageColumn);
             }
             else
             {
@@ -218,7 +218,7 @@ public class GUIDataTable : MonoBehaviour {
 	}
     void ReturnObjectToPool(GameObject go)
     {
-        go.gameObject.SetActive(false);
+        go.SetActive(false);
         IDataRenderer ir = go.GetComponent(typeof(IDataRenderer)) as IDataRenderer;
         // A selected cell loses its highlight before it is destroyed.
         if (ir.index == _selectedIndex)

@@ -92,16 +92,7 @@ public class GameVersion
 
     public static bool operator <(GameVersion v0, GameVersion v1)
     {
-        bool ret = false;
-        if (v0 > v1 || v0.Equals(v1))
-        {
-            ret = false;
-        }
-        else
-        {
-            ret = true;
-        }
-        return ret;
+        return !(v0 > v1 || v0.Equals(v1));
     }
 
     public static GameVersion operator +(GameVersion v0, int v1)

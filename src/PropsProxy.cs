@@ -59,7 +59,6 @@ public class PropsProxy : MonoBehaviour {
 
     public GameObject GetGameObject(string propName)
     {
-        GameObject go = this.GetObject(propName) as GameObject;
-        return go;
+        return this.GetObject(propName) as GameObject;
     }
 }
