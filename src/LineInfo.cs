@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Per-line measurements, likely used to size a line to its tallest emoji or text.
+/// Per-line measurements: the heights of the tallest emoji and text on the line, and whether it
+/// has bold text.
 /// </summary>
 public struct LineInfo
 {
